@@ -14,7 +14,6 @@ using System.Resources;
 
 
 using NorroNorLib;
-using NorroNorLib.Utils;
 #endregion
 
 namespace NorroNor.Solution

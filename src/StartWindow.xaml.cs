@@ -12,8 +12,6 @@ using NorroNorLib;
 using System.Data.OleDb;
 using System.Globalization;
 
-using NorroNorLib.Utils;
-using NorroNorLib.Extensions;
 
 
 using Microsoft.Win32;
