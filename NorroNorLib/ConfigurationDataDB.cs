@@ -36,8 +36,9 @@ namespace NorroNorLib
 
                 XElement root = XElement.Load(filePath);
                 NorroNorGeneralProperties properties = new NorroNorGeneralProperties();
+                // Case is ignored, so a file saved as "Spanish" or "English" is still read.
                 properties.Language = (NorroNorGeneralProperties.LanguageType)Enum.Parse(
-                    typeof(NorroNorGeneralProperties.LanguageType), (string)root.Element("Language"));
+                    typeof(NorroNorGeneralProperties.LanguageType), (string)root.Element("Language"), true);
                 properties.LicensedTo = (string)root.Element("LicensedTo");
                 properties.InstallDate = (string)root.Element("InstallDate");
                 properties.ShowRegisterWindow = (bool)root.Element("ShowRegisterWindow");

@@ -15,10 +15,9 @@ namespace NorroNorLib
     public class NorroNorGeneralProperties
     {
         /// <summary>
-        /// NONE until a language is saved. Spanish and English are other names for SPANISH and
-        /// ENGLISH, so every window sets the same two languages.
+        /// NONE until a language is saved.
         /// </summary>
-        public enum LanguageType { NONE, SPANISH, ENGLISH, Spanish = SPANISH, English = ENGLISH }
+        public enum LanguageType { NONE, SPANISH, ENGLISH }
 
         public const string PRODUCT_ID = "NORRONOR-SOLUTION";
 

@@ -49,16 +49,16 @@ namespace NorroNor.Solution
                     ComunLib.GeneralProperties = new NorroNorGeneralProperties();
                 }
 
-                if (ComunLib.GeneralProperties.Language == NorroNorGeneralProperties.LanguageType.Spanish)
+                if (ComunLib.GeneralProperties.Language == NorroNorGeneralProperties.LanguageType.SPANISH)
                 {
-                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.Spanish;
+                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.SPANISH;
                     // Selecting the item raises SelectionChanged. That handler runs WriteTexts and
                     // saves the configuration, so the saved language follows this choice as well.
                     lngEsp.IsSelected = true;
                 }
-                else if (ComunLib.GeneralProperties.Language == NorroNorGeneralProperties.LanguageType.English)
+                else if (ComunLib.GeneralProperties.Language == NorroNorGeneralProperties.LanguageType.ENGLISH)
                 {
-                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.English;
+                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.ENGLISH;
                     lngEng.IsSelected = true;
                 }
                 else
@@ -69,17 +69,17 @@ namespace NorroNor.Solution
                     String locale = System.Globalization.CultureInfo.CurrentCulture.ToString();
                     if (locale.StartsWith("es"))
                     {
-                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.Spanish;
+                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.SPANISH;
                         lngEsp.IsSelected = true;
                     }
                     else if (locale.StartsWith("en"))
                     {
-                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.English;
+                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.ENGLISH;
                         lngEng.IsSelected = true;
                     }
                     else
                     {
-                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.English;
+                        ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.ENGLISH;
                         lngEng.IsSelected = true;
                     }
                 }
@@ -126,11 +126,11 @@ namespace NorroNor.Solution
             {
                 if (lngEsp.IsSelected)
                 {
-                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.Spanish;
+                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.SPANISH;
                 }
                 else if (lngEng.IsSelected)
                 {
-                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.English;
+                    ComunLib.GeneralProperties.Language = NorroNorGeneralProperties.LanguageType.ENGLISH;
                 }
 
                 WriteTexts();

@@ -33,7 +33,7 @@ namespace NorroNorLib.Tests
         {
             ComunLib.GeneralProperties = new NorroNorGeneralProperties
             {
-                Language = NorroNorGeneralProperties.LanguageType.Spanish,
+                Language = NorroNorGeneralProperties.LanguageType.SPANISH,
                 UserEmail = "ana@example.com",
                 LicensedTo = "KEY-2026",
                 InstallDate = "2026-11-02",

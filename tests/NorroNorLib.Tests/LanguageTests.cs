@@ -19,7 +19,7 @@ namespace NorroNorLib.Tests
         {
             UseLanguage(NorroNorGeneralProperties.LanguageType.SPANISH);
             Assert.Equal("Cancelar", ComunLib.GetStringFromLanRes(StringConstant.STRING_1474));
-            UseLanguage(NorroNorGeneralProperties.LanguageType.English);
+            UseLanguage(NorroNorGeneralProperties.LanguageType.ENGLISH);
             Assert.Equal("Cancel", ComunLib.GetStringFromLanRes(StringConstant.STRING_1474));
         }
 
