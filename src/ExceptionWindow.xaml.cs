@@ -66,7 +66,7 @@ namespace NorroNor.Solution
         #endregion
 
 
-        private void window_Loaded(object o, RoutedEventArgs t)
+        private void window_Loaded(object sender, RoutedEventArgs e)
         {
             StringBuilder strExceptionMsg = new StringBuilder();
             strExceptionMsg.AppendLine("Fecha: " + System.DateTime.Now.ToString());
@@ -125,13 +125,13 @@ namespace NorroNor.Solution
         }
 
 
-        private void btnClose_Click(object o, RoutedEventArgs t)
+        private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
 
 
-        private void btnCopyText_Click(object o, RoutedEventArgs t)
+        private void btnCopyText_Click(object sender, RoutedEventArgs e)
         {
             // The text is selected and focused only so the user can see what is copied. The
             // clipboard gets the whole text whatever the selection is.

@@ -117,7 +117,7 @@ namespace NorroNor.Solution
 
 
 
-        private void listLanguages_SelectionChanged(object o, SelectionChangedEventArgs t)
+        private void listLanguages_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // To capture exceptions.
             String exceptionMethodName = "listLanguages_SelectionChanged";
@@ -148,7 +148,7 @@ namespace NorroNor.Solution
             }
         }
         
-        private void btnCreator_Click(Object o, RoutedEventArgs t)
+        private void btnCreator_Click(object sender, RoutedEventArgs e)
         {
             // The new window is opened before this one closes, so the application does not shut
             // down when its last window closes.
@@ -157,7 +157,7 @@ namespace NorroNor.Solution
             Close();
         }
 
-        private void btnCorrector_Click(object o, RoutedEventArgs t)
+        private void btnCorrector_Click(object sender, RoutedEventArgs e)
         {
             ApplicationCor::StartWindow winCorrector = new ApplicationCor::StartWindow();
             winCorrector.Show();
