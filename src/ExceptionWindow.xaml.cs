@@ -138,7 +138,7 @@ namespace NorroNor.Solution
             txtExceptionDescription.SelectAll();
             txtExceptionDescription.Focus();
 
-            Clipboard.SetText(txtExceptionDescription.Text.ToString());
+            Clipboard.SetText(txtExceptionDescription.Text);
         }
         
     }

@@ -35,7 +35,7 @@ namespace NorroNor.Solution
             WriteTexts();
             RegisterControl frmRegister = new RegisterControl();
             // The user type is not known yet at registration, so it is passed as Unknown.
-            frmRegister.UserType = NorroNorLib.ComunLib.UserTypes.Unknown;            
+            frmRegister.UserType = ComunLib.UserTypes.Unknown;            
             // All four buttons, whether cancel or success, share one handler. Where to go next
             // depends only on the licence and trial state, not on which button was pressed.
             frmRegister.BtnCancelActivation.Click += new RoutedEventHandler(btnGoToNorroNorAfterSucceed_Click);
